@@ -105,7 +105,6 @@ namespace UnityEngine {
 		public Transform transform { get { return gameObject.transform; } }
 		public string tag { get { return gameObject.tag; } }
 		public Animation animation { get { return GetComponent<Animation>(); } }
-		public Renderer renderer { get { return GetComponent<Renderer>(); } }
 		public T GetComponent<T> () where T : Component { return gameObject.GetComponent<T>(); }
 	}
 
@@ -154,7 +153,7 @@ namespace UnityEngine {
 		public bool HitTest (Vector2 screenPosition) { return pixelInset.Contains(screenPosition); }
 	}
 
-	public enum QueueMode { CompleteOthers, PlayNow }
+	public enum QueueMode { PlayNow }
 
 	/// <summary>
 	/// Plays one clip at a time; the host gives each clip its length, infinity for a loop.
