@@ -44,6 +44,7 @@ public class Highscore : MonoBehaviour {
 		// the leaderboard.
 		if (Input.touches.Length > 0  && OnlineHighscores.HitTest(Input.touches[0].position) && creditsOn == true && fingerwasreleased == true) {
 			Social.ShowLeaderboardUI();
+			fingerwasreleased = false;
 		}
 		
 	}

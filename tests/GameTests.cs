@@ -110,8 +110,8 @@ public class GameTests {
 		Press(450, 150);
 		Assert.DoesNotContain("leaderboard", output.ToString());
 		Press(650, 50);
-		Press(450, 150);
-		Assert.Contains("leaderboard LEADERBOARD_ID: 12", output.ToString());
+		Play("touch 450 150", "frames 3");
+		Assert.Single(output.ToString().Split('\n'), l => l == "leaderboard LEADERBOARD_ID: 12");
 	}
 
 	[Fact]
