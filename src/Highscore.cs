@@ -9,13 +9,13 @@ public class Highscore : MonoBehaviour {
 	public GUIText HighscoreText;
 	public GUITexture OnlineHighscores;
 
-	private bool creditsOn = false;
+	private bool highscoreOn = false;
 	private bool fingerwasreleased = false;
 
 	void Update () {
-		if(Input.touches.Length > 0  && CreditsButton.HitTest(Input.touches[0].position) && creditsOn==false && fingerwasreleased == true)
+		if(Input.touches.Length > 0  && CreditsButton.HitTest(Input.touches[0].position) && highscoreOn==false && fingerwasreleased == true)
 		{
-			creditsOn = true;
+			highscoreOn = true;
 			CreditsBox.enabled = true;
 			HighscoreText.enabled = true;
 			// The high score is a float shown with two decimals.
@@ -26,9 +26,9 @@ public class Highscore : MonoBehaviour {
 			Social.ReportScore((long) PlayerPrefs.GetFloat("Highscore"), "LEADERBOARD_ID", success => {});
 		}
 		
-		if (Input.touches.Length > 0  && CreditsBox.HitTest(Input.touches[0].position)==false && creditsOn == true && fingerwasreleased == true)
+		if (Input.touches.Length > 0  && CreditsBox.HitTest(Input.touches[0].position)==false && highscoreOn == true && fingerwasreleased == true)
 		{
-			creditsOn = false;
+			highscoreOn = false;
 			CreditsBox.enabled = false;
 			HighscoreText.enabled = false;
 			fingerwasreleased = false;
@@ -42,7 +42,7 @@ public class Highscore : MonoBehaviour {
 
 		// Needs the panel open and a fresh press, so the touch that opened it doesn't also open
 		// the leaderboard.
-		if (Input.touches.Length > 0  && OnlineHighscores.HitTest(Input.touches[0].position) && creditsOn == true && fingerwasreleased == true) {
+		if (Input.touches.Length > 0  && OnlineHighscores.HitTest(Input.touches[0].position) && highscoreOn == true && fingerwasreleased == true) {
 			Social.ShowLeaderboardUI();
 			fingerwasreleased = false;
 		}
