@@ -1,7 +1,7 @@
 using UnityEngine;
 
 public class KameraBewegung : MonoBehaviour {
-	public GameObject Spieler; //Hier muss der Spieler Ã¼ber den Inspector gezogen werden
+	public GameObject Spieler; //Hier muss der Spieler über den Inspector gezogen werden
 	private float offsetz;
 	private float offsety;
 	// Use this for initialization
