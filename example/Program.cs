@@ -104,7 +104,7 @@ public static class Program {
 
 		HatManager hats = new GameObject("Hat Manager").AddComponent<HatManager>();
 		hats.Hats = new GameObject[3];
-		for (int i = 0; i < 3; i++) {
+		for (int i = 0; i < hats.Hats.Length; i++) {
 			hats.Hats[i] = new GameObject("Hat " + i);
 			hats.Hats[i].AddComponent<Renderer>().enabled = false;
 		}
@@ -129,7 +129,7 @@ public static class Program {
 		ereaser.panels = 8;
 		ereaser.Spieler = spieler;
 		ereaser.Patterns = new GameObject[10];
-		for (int i = 0; i < 10; i++) ereaser.Patterns[i] = Prefab("Pattern " + i, "Pattern", 0);
+		for (int i = 0; i < ereaser.Patterns.Length; i++) ereaser.Patterns[i] = Prefab("Pattern " + i, "Pattern", 0);
 		ereaser.HäuserL = new[] { Prefab("Haus L 0", "Haus L", 90), Prefab("Haus L 1", "Haus L", 90) };
 		ereaser.HäuserR = new[] { Prefab("Haus R 0", "Haus R", 270), Prefab("Haus R 1", "Haus R", 270) };
 	}
